@@ -1,0 +1,9 @@
+using System.Windows;
+
+namespace XamlCalcApp.FrameworkExtensions
+{
+    public interface IView
+    {
+        object DataContext { get; set; }
+    }
+}

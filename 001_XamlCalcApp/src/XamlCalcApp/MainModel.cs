@@ -1,0 +1,6 @@
+namespace XamlCalcApp
+{
+    public class MainModel
+    {
+    }
+}

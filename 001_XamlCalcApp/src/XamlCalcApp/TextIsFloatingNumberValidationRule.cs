@@ -1,0 +1,57 @@
+using System.Globalization;
+using System.Windows.Controls;
+
+namespace XamlCalcApp
+{
+    public class TextIsFloatingNumberValidationRule : ValidationRule
+    {
+        public const string CLASS_NAME = "TextIsFloatingNumberValidationRule";
+
+        private string _errorMessage;
+        private string _decimalDelimiter = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
+
+        public TextIsFloatingNumberValidationRule()
+        { }
+
+        public string ErrorMessage
+        {
+            get
+            {
+                return _errorMessage;
+            }
+            set
+            {
+                _errorMessage = value;
+            }
+        }
+
+        /// <summary>
+        /// Performs validation checks on a value.
+        /// </summary>
+        /// <param name="value">The value from the binding target to check.</param>
+        /// <param name="cultureInfo">The culture to use in this rule.</param>
+        /// <returns>
+        /// A <see cref="T:System.Windows.Controls.ValidationResult"/> object.
+        /// </returns>
+        public override ValidationResult Validate(object value, CultureInfo cultureInfo)
+        {
+            if (cultureInfo == null)
+                cultureInfo = CultureInfo.CurrentCulture;
+
+            string dotDelimiter = cultureInfo.NumberFormat.NumberDecimalSeparator;
+            string commaDelimiter = CultureInfo.InvariantCulture.NumberFormat.NumberDecimalSeparator;
+            string strValue = (value ?? string.Empty).ToString();
+
+            for (int i = 0; i < strValue.Length; ++i)
+            {
+                char ch = strValue[i];
+                if (!char.IsNumber(ch) &&
+                    dotDelimiter[0] != ch &&
+                    commaDelimiter[0] != ch)
+                    return new ValidationResult(false, ErrorMessage);
+            }
+
+            return new ValidationResult(true, null);
+        }
+    }
+}
