@@ -1,9 +1,0 @@
-using System.Windows;
-
-namespace XamlCalcApp.FrameworkExtensions
-{
-    public interface IView
-    {
-        object DataContext { get; set; }
-    }
-}
