@@ -23,6 +23,16 @@ namespace XamlGeometryApp
 
         public static MainView Instance { get { return _instance; } }
 
+        [STAThread]
+        public static void Main()
+        {
+            var application = new Application();
+            var view = new MainView();
+
+            new MainWindowViewModel();
+            application.Run(view);
+        }
+
         public Brush SelectedControlBorderBrush { get {
                 if (_selectedControlBorderBrush == null) _selectedControlBorderBrush = new SolidColorBrush(Color.FromRgb(196, 128, 128));
 
