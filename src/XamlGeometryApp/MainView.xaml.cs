@@ -271,9 +271,9 @@ namespace XamlGeometryApp
                     var shape = child as Shape;
 
                     if (!(child is Line) && shape.Fill != null && (shape.Fill == null || shape.Fill as ImageBrush == null))
-                        numOfSelectedItems = Math.Max(numOfSelectedItems, 1);
-                    else
                         numOfSelectedItems = 2;
+                    else
+                        numOfSelectedItems = Math.Max(numOfSelectedItems, 1);
                 }
 
                 if (numOfSelectedItems > 1)
@@ -528,9 +528,7 @@ namespace XamlGeometryApp
                         var mat = shape.RenderTransform.Value;
                         var bounds = shape.RenderedGeometry.Bounds;
 
-                        mat.Translate(-bounds.Left - bounds.Width / 2.0, -bounds.Top - bounds.Height / 2.0);
-                        mat.Rotate(30);
-                        mat.Translate(bounds.Left + bounds.Width / 2.0, bounds.Top + bounds.Height / 2.0);
+                        mat.RotateAtPrepend(30, bounds.Left + bounds.Width / 2.0, bounds.Top + bounds.Height / 2.0);
 
                         shape.RenderTransform = new MatrixTransform(mat);
                         return;
@@ -554,9 +552,7 @@ namespace XamlGeometryApp
                         var mat = shape.RenderTransform.Value;
                         var bounds = shape.RenderedGeometry.Bounds;
 
-                        mat.Translate(-bounds.Left - bounds.Width / 2.0, -bounds.Top - bounds.Height / 2.0);
-                        mat.Rotate(-30);
-                        mat.Translate(bounds.Left + bounds.Width / 2.0, bounds.Top + bounds.Height / 2.0);
+                        mat.RotateAtPrepend(-30, bounds.Left + bounds.Width / 2.0, bounds.Top + bounds.Height / 2.0);
 
                         shape.RenderTransform = new MatrixTransform(mat);
                         return;
