@@ -41,6 +41,7 @@ namespace XamlCalcApp
             string dotDelimiter = cultureInfo.NumberFormat.NumberDecimalSeparator;
             string commaDelimiter = CultureInfo.InvariantCulture.NumberFormat.NumberDecimalSeparator;
             string strValue = (value ?? string.Empty).ToString();
+            int delimiterCount = 0;
 
             for (int i = 0; i < strValue.Length; ++i)
             {
@@ -49,7 +50,12 @@ namespace XamlCalcApp
                     dotDelimiter[0] != ch &&
                     commaDelimiter[0] != ch)
                     return new ValidationResult(false, ErrorMessage);
+                if (!char.IsNumber(ch))
+                    ++delimiterCount;
             }
+
+            if (delimiterCount > 1 || (delimiterCount > 0 && delimiterCount == strValue.Length))
+                return new ValidationResult(false, ErrorMessage);
 
             return new ValidationResult(true, null);
         }
