@@ -38,8 +38,8 @@ namespace XamlCalcApp
             if (cultureInfo == null)
                 cultureInfo = CultureInfo.CurrentCulture;
 
-            string dotDelimiter = cultureInfo.NumberFormat.NumberDecimalSeparator;
-            string commaDelimiter = CultureInfo.InvariantCulture.NumberFormat.NumberDecimalSeparator;
+            string cultureDelimiter = cultureInfo.NumberFormat.NumberDecimalSeparator;
+            string invariantDelimiter = CultureInfo.InvariantCulture.NumberFormat.NumberDecimalSeparator;
             string strValue = (value ?? string.Empty).ToString();
             int delimiterCount = 0;
 
@@ -47,8 +47,8 @@ namespace XamlCalcApp
             {
                 char ch = strValue[i];
                 if (!char.IsNumber(ch) &&
-                    dotDelimiter[0] != ch &&
-                    commaDelimiter[0] != ch)
+                    cultureDelimiter[0] != ch &&
+                    invariantDelimiter[0] != ch)
                     return new ValidationResult(false, ErrorMessage);
                 if (!char.IsNumber(ch))
                     ++delimiterCount;
