@@ -33,12 +33,10 @@ namespace System.Windows.Shapes
         /// <param name="d">Has to be of type 'Shape'</param>
         public static bool GetSelected(this Shape d)
         {
-            var shape = d as Shape;
-
-            if (shape == null)
+            if (d == null)
                 throw new ArgumentException("The DependencyObject 'd' must be of type 'Shape'.");
 
-            return (bool)shape.GetValue(_selectedProperty);
+            return (bool)d.GetValue(_selectedProperty);
         }
 
         /// <summary>
@@ -48,12 +46,10 @@ namespace System.Windows.Shapes
         /// <param name="selected">Value for property. Make sure to pass a bool as value; otherwise exception</param>
         public static void SetSelected(this Shape d, object selected)
         {
-            var shape = d as Shape;
-
-            if (shape == null)
+            if (d == null)
                 throw new ArgumentException("The DependencyObject 'd' must be of type 'Shape'.");
 
-            shape.SetValue(_selectedProperty, selected);
+            d.SetValue(_selectedProperty, selected);
         }
 
 
@@ -79,12 +75,10 @@ namespace System.Windows.Shapes
         /// <param name="d">Has to be of type 'Shape'</param>
         public static Brush GetOriginalStrokeBush(this Shape d)
         {
-            var shape = d as Shape;
-
-            if (shape == null)
+            if (d == null)
                 throw new ArgumentException("The DependencyObject 'd' must be of type 'Shape'.");
 
-            return (Brush)shape.GetValue(_originalStrokeBushProperty);
+            return (Brush)d.GetValue(_originalStrokeBushProperty);
         }
 
         /// <summary>
@@ -94,12 +88,10 @@ namespace System.Windows.Shapes
         /// <param name="brush">Value for property. Make sure to pass a brush as value; otherwise exception</param>
         public static void SetOriginalStrokeBush(this Shape d, Brush brush)
         {
-            var shape = d as Shape;
-
-            if (shape == null)
+            if (d == null)
                 throw new ArgumentException("The DependencyObject 'd' must be of type 'Shape'.");
             
-            shape.SetValue(_originalStrokeBushProperty, brush);
+            d.SetValue(_originalStrokeBushProperty, brush);
         }
     }
 
