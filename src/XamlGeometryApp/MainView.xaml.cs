@@ -207,11 +207,10 @@ namespace XamlGeometryApp
         private void MainCanvas_MouseUp(object sender, MouseButtonEventArgs e)
         {
             Point pos = e.GetPosition(MainCanvas);
-            PointHitTestResult hit = VisualTreeHelper.HitTest(MainCanvas, new Point(pos.X, pos.Y)) as PointHitTestResult;
+            PointHitTestResult hit = VisualTreeHelper.HitTest(MainCanvas, pos) as PointHitTestResult;
             UIElement visual = null;
 
-            if (hit is PointHitTestResult) visual = hit.VisualHit as UIElement;
-            else visual = null;
+            if (hit != null) visual = hit.VisualHit as UIElement;
 
             var sel = false;
             var deSel = false;
@@ -270,7 +269,7 @@ namespace XamlGeometryApp
                 {
                     var shape = child as Shape;
 
-                    if (!(child is Line) && shape.Fill != null && (shape.Fill == null || shape.Fill as ImageBrush == null))
+                    if (!(child is Line) && shape.Fill != null && !(shape.Fill is ImageBrush))
                         numOfSelectedItems = 2;
                     else
                         numOfSelectedItems = Math.Max(numOfSelectedItems, 1);
